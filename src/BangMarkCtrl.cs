@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class BangMarkCtrl : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Checked every frame, so the mark follows the coin balance without needing events.
+        if (IsShowBangMark())
+        {
+            transform.Find("BangMark").gameObject.SetActive(true);
+        }
+        else
+        {
+            transform.Find("BangMark").gameObject.SetActive(false);
+        }
+    }
+    /// <summary>
+    /// ：是否显示bang图标
+    /// </summary>
+    bool IsShowBangMark()
+    {
+        // An empty goods array shows no mark, and a price equal to the coin count does not count
+        // as affordable.
+        for (int i = 0; i < GameCtrl._instance.goodsCtrl.goodsItem.Length; i++)
+        {
+
+            if (GameCtrl._instance.goodsCtrl.goodsItem[i].price < GameCtrl._instance.numCoin)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+            return false;
+    }
+}
