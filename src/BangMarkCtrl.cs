@@ -26,12 +26,12 @@ public class BangMarkCtrl : MonoBehaviour
     /// </summary>
     bool IsShowBangMark()
     {
-        // An empty goods array shows no mark, and a price equal to the coin count does not count
-        // as affordable.
+        // An empty goods array shows no mark, and a price equal to the coin count counts as
+        // affordable, as in BuyGoods.
         for (int i = 0; i < GameCtrl._instance.goodsCtrl.goodsItem.Length; i++)
         {
 
-            if (GameCtrl._instance.goodsCtrl.goodsItem[i].price < GameCtrl._instance.numCoin)
+            if (GameCtrl._instance.goodsCtrl.goodsItem[i].price <= GameCtrl._instance.numCoin)
             {
                 return true;
             }

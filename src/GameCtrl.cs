@@ -303,9 +303,11 @@ public class GameCtrl : MonoBehaviour {
         GameObject[] objExpStar = GameObject.FindGameObjectsWithTag("ExpStar");
         foreach (var i in objExpStar) Destroy(i);
         // During help step 6 with more than 1000 coins, the first tap moves the tutorial to step 7
-        // instead of opening the store. The store still refreshes below in both cases.
+        // and opens the store, with no interstitial. The store refreshes below in both cases.
         if (isHelp == 6 && numCoin > 1000)
         {
+            objStore.gameObject.SetActive(true);
+            isOpenStore = true;
             isHelp = 7;
             handCtrl.GetComponent<UISprite>().enabled = false;
             _instance.helpCtrl.transform.Find("View_6").gameObject.SetActive(false);
@@ -755,10 +757,9 @@ public class GameCtrl : MonoBehaviour {
 
         transform.Find("LevelBar").Find("bg").GetComponent<UISlider>().value = experience / buM;
         transform.Find("LevelBar").Find("bg").Find("LevelText").GetComponent<UILabel>().text = experience + "/" + buM;
-        // Leveling needs experience strictly above the requirement, so reaching it exactly is not
-        // enough. The extra experience is dropped, one new level's points are added, and the
-        // method runs again for the new requirement.
-        if (experience / buM > 1)
+        // Leveling needs experience to reach the requirement. The extra experience is dropped, one
+        // new level's points are added, and the method runs again for the new requirement.
+        if (experience / buM >= 1)
         {
             level = level + 1;
             experience = 0;

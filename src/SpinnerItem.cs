@@ -210,6 +210,7 @@ public class SpinnerItem : UIDragDropItem
         else if (surface.tag.Equals("Trash"))
         {
             Debug.Log("Trash");
+            point.SetPointState(-1);
             Destroy(gameObject);
         }
         else

@@ -34,8 +34,7 @@ namespace MinoTia
         }
         public void OnReceivedInterstitialAd(string message)
         {
-            // Clears the ready flag, although the adapter shown relays load completion rather than
-            // this event.
+            // Clears the ready flag.
             GameCtrl._instance.isInterstitialADOK = false;
             Debug.Log("OnReceivedInterstitialAd");
         }

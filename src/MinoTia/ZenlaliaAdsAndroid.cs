@@ -71,17 +71,13 @@ namespace MinoTia
 			KS.QuametorImpl.ShowInterstitialAd(true);
 		}
 
-		/// <summary>
-		/// This relays to OnLoadInterstitialAdComplete, not to OnReceivedInterstitialAd, so the
-		/// game's OnReceivedInterstitialAd is never reached through this adapter.
-		/// </summary>
 		public void OnReceivedInterstitialAd(string message)
 		{
 			// The != this check stops an endless relay loop if this adapter were registered as the
 			// game's callback handler.
 			if (UnityZenlaliaAdAdapter.adsCallbackHandler != null && UnityZenlaliaAdAdapter.adsCallbackHandler != this)
 			{
-				UnityZenlaliaAdAdapter.adsCallbackHandler.OnLoadInterstitialAdComplete(message);
+				UnityZenlaliaAdAdapter.adsCallbackHandler.OnReceivedInterstitialAd(message);
 			}
 		}
 
@@ -109,12 +105,13 @@ namespace MinoTia
 				UnityZenlaliaAdAdapter.adsCallbackHandler.OnShowInterstitialAd(message);
 			}
 		}
-		/// <summary>
-		/// Show errors are dropped here, so the game's OnShowInterstitialAdError is never reached
-		/// through this adapter.
-		/// </summary>
 		public void OnShowInterstitialAdError(string message)
 		{
+			if (UnityZenlaliaAdAdapter.adsCallbackHandler != null
+				&& UnityZenlaliaAdAdapter.adsCallbackHandler != this)
+			{
+				UnityZenlaliaAdAdapter.adsCallbackHandler.OnShowInterstitialAdError(message);
+			}
 		}
 		public void OnClickInterstitialAd(string message)
 		{
@@ -207,12 +204,12 @@ namespace MinoTia
 			}
 		}
 
-		/// <summary>
-		/// Dropped here as well, so the game's OnShowRewardVideoError, which clears isRewardedADOK,
-		/// is never reached through this adapter.
-		/// </summary>
 		public void OnShowRewardVideoError(string message)
 		{
+			if (UnityZenlaliaAdAdapter.adsCallbackHandler != null && UnityZenlaliaAdAdapter.adsCallbackHandler != this)
+			{
+				UnityZenlaliaAdAdapter.adsCallbackHandler.OnShowRewardVideoError(message);
+			}
 		}
 
 		public void OnClickRewardVideo(string message)
