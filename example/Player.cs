@@ -52,7 +52,9 @@ public static class Player
             case "send":
                 return Act(words[1], go => go.SendMessage(words[2]));
             case "scene":
+                // Loaded at the end of a frame; its Starts run on the next, before any tap.
                 SceneManager.LoadScene(words[1]);
+                Engine.RunFrame(Step);
                 Engine.RunFrame(Step);
                 return "";
             case "show":

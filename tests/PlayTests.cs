@@ -63,7 +63,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void OpeningAGiftBoxAlsoOpensTheCollectViewWithItsRoulette()
+    public void OpeningAGiftBoxAlsoOpensTheCollectViewWhoseButtonDestroysIt()
     {
         FinishedTutorial();
         PlayerPrefs.SetFloat("timeSize", 5);
@@ -81,7 +81,8 @@ public class PlayTests : GameTest
         Assert.True(Active("GameCtrl/CollectanView(Clone)/roulette"));
         Player.Wait(2.5);
         Assert.Equal("Spinner_" + level, Get<UISprite>("GameCtrl/CollectanView(Clone)/icon").spriteName);
-        Assert.True(Active("GameCtrl/CollectanView(Clone)/CollectanBtn"));
+        Player.Click("GameCtrl/CollectanView(Clone)/CollectanBtn");
+        Assert.Null(Player.Find("GameCtrl/CollectanView(Clone)"));
     }
 
     [Fact]
