@@ -139,14 +139,7 @@ public class AdAndSceneTests : GameTest
     [Fact]
     public void CollectViewUpgradeRaisesTheWonSpinnerByTheVideo()
     {
-        FinishedTutorial();
-        // Both purchases made: a gift box (level 2 or 3 at MaxID 8) as every 6th box, 5 s apart.
-        PlayerPrefs.SetInt("MaxID0", 8);
-        PlayerPrefs.SetFloat("timeSize", 5);
-        PlayerPrefs.SetInt("luckyNumber", 5);
-        Start();
-        Player.Wait(32);
-        PointItem point = Game.pointsCtrl.First(p => p.transform.Find("GiftBox(Clone)") != null);
+        PointItem point = StartUntilAGiftBox();
         int level = point.GetComponentInChildren<BoxItem>().spinnerLevel;
         Player.Click("GameCtrl/LandingPoints/" + point.name + "/GiftBox(Clone)");
         Player.Wait(2.5);

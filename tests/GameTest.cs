@@ -57,6 +57,21 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt("isHelp", 0);
     }
 
+    /// <summary>
+    /// Starts with both purchases saved (a box every 5 s, a gift as every sixth) and MaxID 8, and
+    /// plays until the gift box (level 2 or 3) lands; its point.
+    /// </summary>
+    protected static PointItem StartUntilAGiftBox()
+    {
+        FinishedTutorial();
+        PlayerPrefs.SetInt("MaxID0", 8);
+        PlayerPrefs.SetFloat("timeSize", 5);
+        PlayerPrefs.SetInt("luckyNumber", 5);
+        Start();
+        Player.Wait(31);
+        return Game.pointsCtrl.Find(p => p.transform.Find("GiftBox(Clone)") != null);
+    }
+
     protected static string Screen(string path = "")
     {
         return Player.Show(path);

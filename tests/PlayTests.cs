@@ -65,14 +65,7 @@ public class PlayTests : GameTest
     [Fact]
     public void OpeningAGiftBoxAlsoOpensTheCollectViewWhoseButtonDestroysIt()
     {
-        FinishedTutorial();
-        PlayerPrefs.SetFloat("timeSize", 5);
-        PlayerPrefs.SetInt("luckyNumber", 5);
-        PlayerPrefs.SetInt("MaxID0", 8);
-        Start();
-
-        Player.Wait(31);
-        PointItem point = Game.pointsCtrl.Single(p => p.transform.Find("GiftBox(Clone)") != null);
+        PointItem point = StartUntilAGiftBox();
         int level = point.GetComponentInChildren<BoxItem>().spinnerLevel;
         Player.Click(Points + point.name + "/GiftBox(Clone)");
 
