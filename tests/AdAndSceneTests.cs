@@ -9,7 +9,7 @@ public class AdAndSceneTests : GameTest
     const string Gain = "GameCtrl/GainCtrl/GainWindow";
     const string Free = "GameCtrl/StoreWindow/GoodsScrollView/Goods_2/free";
 
-    /// <summary>How many interstitial shows the game asks for (shown or failed, in its log) during act.</summary>
+    /// <summary>How many interstitials are shown (in the game's log, failed shows left out) during act.</summary>
     static int InterstitialShowsDuring(Action act)
     {
         TextWriter console = Console.Error;
@@ -17,7 +17,7 @@ public class AdAndSceneTests : GameTest
         Console.SetError(log);
         act();
         Console.SetError(console);
-        return log.ToString().Split('\n').Count(line => line.StartsWith("OnShowInterstitialAd"));
+        return log.ToString().Split('\n').Count(line => line.TrimEnd() == "OnShowInterstitialAd");
     }
 
     static void ReopenStore()
@@ -151,7 +151,7 @@ public class AdAndSceneTests : GameTest
     }
 
     [Fact]
-    public void StoreInterstitialIsLoadedWhenMissingAndShownOnceWithin180Seconds()
+    public void StoreInterstitialIsLoadedWhenMissingAndShownOnceEvery180Seconds()
     {
         FinishedTutorial();
         Start();
@@ -167,10 +167,16 @@ public class AdAndSceneTests : GameTest
             ReopenStore();
             Player.Wait(0.1);
         }));
+        Player.Wait(180);
+        Assert.Equal(1, InterstitialShowsDuring(() =>
+        {
+            ReopenStore();
+            Player.Wait(0.1);
+        }));
     }
 
     [Fact]
-    public void SceneChangeShowsALoadedInterstitial()
+    public void SceneChangeShowsALoadedInterstitialAndTheNewSceneGetsItsAds()
     {
         FinishedTutorial();
         PlayerPrefs.SetInt("MaxID0", 10);
@@ -182,6 +188,11 @@ public class AdAndSceneTests : GameTest
             Player.Click("GameCtrl/SceneCtrl/SceneBtn/Scene2Btn");
             Player.Wait(0.1);
         }));
+        Player.Wait(5);
+        Player.Click("GameCtrl/VideoBtn");
+        Player.Wait(0.1);
+        Assert.True(Active("GameCtrl/VideoBtn/zhezhao"));
+        Assert.Equal(2f, Game.addition);
     }
 
     [Fact]

@@ -227,10 +227,14 @@ namespace Quametor.Unity
             {
                 Answer(kind.loadError, placementName);
             }
-            else if (!kind.loaded.Contains(placementName))
+            else
             {
-                kind.loaded.Add(placementName);
-                Answer(kind.received, placementName);
+                // A placement that already holds an ad answers only that it is ready.
+                if (!kind.loaded.Contains(placementName))
+                {
+                    kind.loaded.Add(placementName);
+                    Answer(kind.received, placementName);
+                }
                 Answer(kind.loadComplete, placementName);
             }
         }
