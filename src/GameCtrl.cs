@@ -757,9 +757,10 @@ public class GameCtrl : MonoBehaviour {
 
         transform.Find("LevelBar").Find("bg").GetComponent<UISlider>().value = experience / buM;
         transform.Find("LevelBar").Find("bg").Find("LevelText").GetComponent<UILabel>().text = experience + "/" + buM;
-        // Leveling needs experience to reach the requirement. The extra experience is dropped, one
-        // new level's points are added, and the method runs again for the new requirement.
-        if (experience / buM >= 1)
+        // Leveling needs experience to reach the requirement and the base points to exist, so the
+        // call in LoadData only shows the bar. The extra experience is dropped, one new level's
+        // points are added, and the method runs again for the new requirement.
+        if (experience / buM >= 1 && pointsCtrl.Count > 0)
         {
             level = level + 1;
             experience = 0;

@@ -138,6 +138,14 @@ public class PlayTests : GameTest
         Assert.Equal("7", Text("GameCtrl/LevelBar/bg/Label"));
         Assert.Equal(9, Game.pointsCtrl.Count);
         Assert.Equal(new[] { false, true, false }, new[] { 7, 8, 9 }.Select(i => Active(Points + "Point" + i)));
+
+        // Saved past the next level's need, as when the app closes within 1.2 s of a merge.
+        Engine.Quit();
+        PlayerPrefs.SetInt("experience0", 300);
+        Start();
+        Assert.Equal("8", Text("GameCtrl/LevelBar/bg/Label"));
+        Assert.Equal(9, Game.pointsCtrl.Count);
+        Assert.True(Active(Points + "Point9"));
     }
 
     [Fact]
