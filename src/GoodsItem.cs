@@ -96,6 +96,7 @@ public class GoodsItem : MonoBehaviour
             else
             {
                 transform.Find("BuyBtn").GetComponent<UISprite>().spriteName = "buy";
+                transform.Find("BuyBtn").GetComponent<UIButton>().enabled = true;
             }
         }
         else

@@ -102,16 +102,23 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void StoreMarkShowsWhileTheFirstGoodsIsAffordable()
+    public void StoreMarkAndBuyButtonShowWhileTheFirstGoodsIsAffordable()
     {
         FinishedTutorial();
         PlayerPrefs.SetString("numCoin0", "1000");
+        PlayerPrefs.SetInt("0Point_1", 9); // 2400 coins every 3 s
         Start();
         Assert.True(Active("GameCtrl/StoreBtn/BangMark"));
 
         Player.Click("GameCtrl/StoreBtn");
         Player.Click("GameCtrl/StoreWindow/GoodsScrollView/Goods_2/BuyBtn");
         Assert.False(Active("GameCtrl/StoreBtn/BangMark"));
+        Assert.False(Get<UIButton>("GameCtrl/StoreWindow/GoodsScrollView/Goods_2/BuyBtn").enabled);
+
+        Player.Wait(3);
+        Assert.True(Active("GameCtrl/StoreBtn/BangMark"));
+        Assert.Equal("buy", Get<UISprite>("GameCtrl/StoreWindow/GoodsScrollView/Goods_2/BuyBtn").spriteName);
+        Assert.True(Get<UIButton>("GameCtrl/StoreWindow/GoodsScrollView/Goods_2/BuyBtn").enabled);
     }
 
     [Fact]
