@@ -31,9 +31,12 @@ public class SDK : MonoBehaviour
     // 升级广告
     public bool isUpgradeTownADPlaying;
     // 场景切换广告
-    bool isChangeSceneAD = true;
+    static bool isChangeSceneAD = true;
     // 打开大陆商店切换广告
-    bool isOpenStoreAD = true;
+    static bool isOpenStoreAD = true;
+    // Seconds each cooldown has run. They are static with the flags, because a scene change
+    // destroys this object and its timers, so the next scene's SDK goes on counting.
+    static float changeSceneADTime, openStoreADTime;
 
     private void Awake()
     {
@@ -81,6 +84,8 @@ public class SDK : MonoBehaviour
         StartCoroutine("StartEndSession");
         // 开启AppsFlyer服务
         StartAppsFlyer();
+        if (!isChangeSceneAD) StartCoroutine("ChangeSceneADTimer");
+        if (!isOpenStoreAD) StartCoroutine("StoreADTimer");
     }
     // 开启flurry服务
     IEnumerator StartEndSession()
@@ -173,6 +178,7 @@ public class SDK : MonoBehaviour
             {
                 // 关闭获取物体界面
                 isChangeSceneAD = false;
+                changeSceneADTime = 0f;
                 StartCoroutine("ChangeSceneADTimer");
                 // 播放广告
                 uaat.ShowInterstitialAd();
@@ -188,16 +194,15 @@ public class SDK : MonoBehaviour
     IEnumerator ChangeSceneADTimer()
     {
         // The cooldown counts scaled time, so time spent with timeScale at 0 does not shorten it.
-        float totalTime = 0f;
         while (true)
         {
-            totalTime += Time.deltaTime;
-            if (totalTime > 180)
+            changeSceneADTime += Time.deltaTime;
+            if (changeSceneADTime > 180)
             {
                 isChangeSceneAD = true;
                 break;
             }
-            Debug.Log(totalTime+"   "+isChangeSceneAD);
+            Debug.Log(changeSceneADTime+"   "+isChangeSceneAD);
             yield return null;
         }
     }
@@ -212,6 +217,7 @@ public class SDK : MonoBehaviour
             {
                 // 关闭获取物体界面
                 isOpenStoreAD = false;
+                openStoreADTime = 0f;
                 StartCoroutine("StoreADTimer");
                 // 播放广告
                 uaat.ShowInterstitialAd();
@@ -226,16 +232,15 @@ public class SDK : MonoBehaviour
     // 打开商店广告计时
     IEnumerator StoreADTimer()
     {
-        float totalTime = 0f;
         while (true)
         {
-            totalTime += Time.deltaTime;
-            if (totalTime > 180)
+            openStoreADTime += Time.deltaTime;
+            if (openStoreADTime > 180)
             {
                 isOpenStoreAD = true;
                 break;
             }
-            Debug.Log(totalTime + "   " + isOpenStoreAD);
+            Debug.Log(openStoreADTime + "   " + isOpenStoreAD);
             yield return null;
         }
     }

@@ -193,6 +193,17 @@ public class AdAndSceneTests : GameTest
         Player.Wait(0.1);
         Assert.True(Active("GameCtrl/VideoBtn/zhezhao"));
         Assert.Equal(2f, Game.addition);
+
+        // Both cooldowns go on counting in each new scene.
+        Assert.Equal(1, InterstitialShowsDuring(() => Player.Click("GameCtrl/StoreBtn")));
+        Assert.Equal(0, InterstitialShowsDuring(() =>
+        {
+            Player.Click("GameCtrl/StoreWindow/CloseBtn");
+            Player.Click("GameCtrl/SceneCtrl/SceneBtn/Scene1Btn");
+            Player.Wait(5);
+            Player.Click("GameCtrl/StoreBtn");
+            Player.Wait(0.1);
+        }));
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the app, as a fresh process would, and runs it into GameScene_0.</summary>
     protected static void Start(string scene = null)
     {
-        // What a new process starts without: the ad SDK, the store and approved purchases.
+        // What a new process starts without: the ad SDK, the store, approved purchases and ad cooldowns.
         UnityZenlaliaAdAdapter.adsPlatformAdapter = null;
         UnityZenlaliaAdAdapter.adsCallbackHandler = null;
         foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
@@ -36,6 +36,10 @@ public abstract class GameTest : IDisposable
             typeof(Purchaser).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
         UnityPurchasing.ApprovePurchases(false);
+        foreach (string field in new[] { "isChangeSceneAD", "isOpenStoreAD" })
+        {
+            typeof(SDK).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+        }
         Player.Start();
         Player.Wait(1);
         if (scene != null)
