@@ -27,17 +27,17 @@ public class BangMarkCtrl : MonoBehaviour
     bool IsShowBangMark()
     {
         // An empty goods array shows no mark, and a price equal to the coin count counts as
-        // affordable, as in BuyGoods.
+        // affordable, as in BuyGoods. Any unlocked item that is affordable shows the mark.
         for (int i = 0; i < GameCtrl._instance.goodsCtrl.goodsItem.Length; i++)
         {
 
-            if (GameCtrl._instance.goodsCtrl.goodsItem[i].price <= GameCtrl._instance.numCoin)
+            if (GameCtrl._instance.goodsCtrl.goodsItem[i].price <= GameCtrl._instance.numCoin && !GameCtrl._instance.goodsCtrl.goodsItem[i].isLock)
             {
                 return true;
             }
             else
             {
-                return false;
+                continue;
             }
         }
             return false;

@@ -118,6 +118,7 @@ public class GainCtrl : MonoBehaviour
             }
             else
             {
+                GameCtrl._instance.UpdateText(GainCoin, textCoin);
                 break;
             }
 

@@ -96,8 +96,8 @@ public class SpinnerItem : UIDragDropItem
         if (timeCoin > 3f)
         {
             AddCoin();
-            // 重置位置
-            transform.localPosition = Vector3.zero;
+            // 重置位置, but not while a drag moves the item with the pointer.
+            if (!mDragging) transform.localPosition = Vector3.zero;
             // 如果商店打开，刷新显示数物品额额度
             if (GameCtrl._instance.isOpenStore)
             {
@@ -263,8 +263,8 @@ public class SpinnerItem : UIDragDropItem
                 if (i > 6)
                 {
                     icon.depth = 2;
-                    Destroy(uis);
-                    Destroy(uis2);
+                    Destroy(uis.gameObject);
+                    Destroy(uis2.gameObject);
                     break;
                 }
             }

@@ -124,6 +124,9 @@ public class UIEventListener : MonoBehaviour
 /// </summary>
 public class UIDragDropItem : MonoBehaviour
 {
+    /// <summary>True from OnDragStart until the item is released.</summary>
+    protected bool mDragging;
+
     protected virtual void Awake()
     {
     }
@@ -134,11 +137,13 @@ public class UIDragDropItem : MonoBehaviour
 
     void OnDragStart()
     {
+        mDragging = true;
         OnDragDropStart();
     }
 
     void OnDragEnd(GameObject surface)
     {
+        mDragging = false;
         OnDragDropRelease(surface);
     }
 
