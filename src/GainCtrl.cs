@@ -46,13 +46,13 @@ public class GainCtrl : MonoBehaviour
             {
                // Rate per second: each occupied slot adds its spinner's three-second output
                // divided by 3, times the addition multiplier.
-               increment += GameCtrl._instance.pointsCtrl[i].spinner.threeSecondOutputDecimal / (decimal)3 * (decimal)GameCtrl._instance.addition;
+               increment += GameCtrl._instance.pointsCtrl[i].spinner.threeSecondOutputDecimal / 3 * (decimal)GameCtrl._instance.addition;
             }
         }
 
         // Offline pay is half that rate. For example, 10 coins/s over 3600 s gives 18000.
         // leaveSecond stays 0 until ShowGain sets it.
-        GainCoin = increment * (decimal)leaveSecond * (decimal)0.5;
+        GainCoin = increment * (decimal)leaveSecond * 0.5m;
 
     }
     /// <summary>

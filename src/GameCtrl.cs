@@ -74,7 +74,7 @@ public class GameCtrl : MonoBehaviour {
         {
             // Six base landing points are created under LandingPoints before the grid repositions
             // them; more are added later by AddPoints as the level rises.
-            points[i] = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            points[i] = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
         }
         transform.Find("LandingPoints").GetComponent<UIGrid>().enabled = true;
 
@@ -581,16 +581,16 @@ public class GameCtrl : MonoBehaviour {
         {
             transform.Find("LandingPoints").GetComponent<UIGrid>().cellHeight *= scF;
             transform.Find("LandingPoints").GetComponent<UIGrid>().cellWidth *= scF*1.2f;
-            PointItem temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            PointItem temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(7);
             temp.transform.SetSiblingIndex(0);
             temp.gameObject.SetActive(false);
             pointsCtrl.Add(temp);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(8);
             temp.transform.SetSiblingIndex(0);
             pointsCtrl.Add(temp);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(9);
             temp.transform.SetSiblingIndex(0);
             temp.gameObject.SetActive(false);
@@ -615,7 +615,7 @@ public class GameCtrl : MonoBehaviour {
         // Levels 10 to 12 each add one visible point at the 7-to-12 size.
         if (id >= 10 - tempoffid && id <= 12 - tempoffid)
         {
-            PointItem temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            PointItem temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + tempoffid);
             temp.transform.GetComponent<UISprite>().width = (int)(temp.width * scF * 1.3f);
             temp.transform.GetComponent<UISprite>().height = (int)(temp.height * scF * 1.3f);
@@ -631,21 +631,21 @@ public class GameCtrl : MonoBehaviour {
             transform.Find("LandingPoints").GetComponent<UIGrid>().cellWidth *= 0.85f;
             transform.Find("LandingPoints").GetComponent<UIGrid>().maxPerLine = 4;
             transform.Find("LandingPoints").GetComponent<UIGrid>().enabled = true;
-            PointItem temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            PointItem temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + tempoffid);
             temp.transform.SetSiblingIndex(3);
             pointsCtrl.Add(temp);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 1 + tempoffid);
             temp.transform.SetSiblingIndex(7);
             temp.gameObject.SetActive(false);
             pointsCtrl.Add(temp);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 2 + tempoffid);
             temp.transform.SetSiblingIndex(11);
             temp.gameObject.SetActive(false);
             pointsCtrl.Add(temp);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 3 + tempoffid);
             temp.transform.SetSiblingIndex(15);
             temp.gameObject.SetActive(false);
@@ -676,27 +676,27 @@ public class GameCtrl : MonoBehaviour {
         {
             transform.Find("LandingPoints").GetComponent<UIGrid>().cellHeight *= 0.9f;
             transform.Find("LandingPoints").GetComponent<UIGrid>().enabled = true;
-            PointItem temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            PointItem temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + tempoffid);
             temp.transform.SetSiblingIndex(0);
             pointsCtrl.Add(temp);
             temp.transform.GetComponent<UISprite>().width = (int)(temp.width * scF);
             temp.transform.GetComponent<UISprite>().height = (int)(temp.height * scF);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 1 + tempoffid);
             temp.transform.SetSiblingIndex(1);
             temp.gameObject.SetActive(false);
             pointsCtrl.Add(temp);
             temp.transform.GetComponent<UISprite>().width = (int)(temp.width * scF);
             temp.transform.GetComponent<UISprite>().height = (int)(temp.height * scF);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 2 + tempoffid);
             temp.transform.SetSiblingIndex(2);
             temp.gameObject.SetActive(false);
             pointsCtrl.Add(temp);
             temp.transform.GetComponent<UISprite>().width = (int)(temp.width * scF);
             temp.transform.GetComponent<UISprite>().height = (int)(temp.height * scF);
-            temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + 3 + tempoffid);
             temp.transform.SetSiblingIndex(3);
             temp.gameObject.SetActive(false);
@@ -718,7 +718,7 @@ public class GameCtrl : MonoBehaviour {
         }
         if (id >= 21 - tempoffid && id <= 24 - tempoffid)
         {
-            PointItem temp = (PointItem)Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
+            PointItem temp = Instantiate(Resources.Load<PointItem>("Point"), GameObject.Find("LandingPoints").transform);
             temp.Init(id + tempoffid);
             temp.transform.GetComponent<UISprite>().width = (int)(temp.width * scF);
             temp.transform.GetComponent<UISprite>().height = (int)(temp.height * scF);
