@@ -194,8 +194,7 @@ public class GameCtrl : MonoBehaviour {
         int g = Mathf.RoundToInt(color.g * 255f);
         int b = Mathf.RoundToInt(color.b * 255f);
         int a = Mathf.RoundToInt(color.a * 255f);
-        string hex = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", r, g, b, a);
-        return hex;
+        return string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", r, g, b, a);
     }
 
     /// <summary>
@@ -207,13 +206,7 @@ public class GameCtrl : MonoBehaviour {
         byte g = byte.Parse(hex.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
         byte b = byte.Parse(hex.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
         byte a = byte.Parse(hex.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
-        float floatR = r / 255f;
-        float floatG = g / 255f;
-        float floatB = b / 255f;
-        float floatA = a / 255f;
-        Color color = new Color(floatR, floatG, floatB, floatA);
-
-        return color;
+        return new Color(r / 255f, g / 255f, b / 255f, a / 255f);
     }
     /// <summary>
     /// The wheel turns at 2 turns per second scaled by (1 - t/sT), so it slows linearly to a stop

@@ -102,8 +102,7 @@ public class GoodsCtrl : MonoBehaviour
     /// </summary>
     public int RandomAD()
     {
-        int num = 0;
-        num = Random.Range(0, 100);
+        int num = Random.Range(0, 100);
         if (0 <= num && num <= 10)
         {
             return 4;

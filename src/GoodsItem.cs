@@ -67,7 +67,7 @@ public class GoodsItem : MonoBehaviour
         }
         icon = transform.Find("spinner").GetComponent<UISprite>();
         icon.atlas = Resources.Load<UIAtlas>("Scene_" + (GameCtrl._instance.SceneNum + 1));
-        icon.spriteName = icon.spriteName = "Spinner_" + (ID);
+        icon.spriteName = "Spinner_" + ID;
         icon.MakePixelPerfect();
         pText = transform.Find("price").GetComponent<UILabel>();
         if (isAD == true)
@@ -118,7 +118,7 @@ public class GoodsItem : MonoBehaviour
         }
         else
         {
-            price = (price * 1.14999997615814m);
+            price = price * 1.14999997615814m;
         }
         GameCtrl._instance.UpdateTextDonTMove(price, "", pText);
     }
